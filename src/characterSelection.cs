@@ -147,6 +147,7 @@ public class characterSelection : MonoBehaviour {
 	}
     public void character2Selected()
 	{
+		coins = PlayerPrefs.GetInt("Coins");
 		// Owned characters are selected at no cost.
 		if (player2purchased == 1) 
 		{
@@ -183,6 +184,7 @@ public class characterSelection : MonoBehaviour {
 	}
 	public void character3Selected()
 	{
+		coins = PlayerPrefs.GetInt("Coins");
 		if (player3purchased == 1) 
 		{
 			playerSet = 3;
@@ -214,6 +216,7 @@ public class characterSelection : MonoBehaviour {
 	}
 	public void character4Selected()
 	{
+		coins = PlayerPrefs.GetInt("Coins");
 		if (player4purchased == 1) 
 		{
 			playerSet = 4;

@@ -11,6 +11,11 @@ public class muteSounds : MonoBehaviour
     public Sprite On;
     public Sprite Off;
 
+    private void Awake()
+    {
+        SoundControl = PlayerPrefs.GetInt("SoundControl");
+    }
+
     public void ChangeSound()
     {
         // Values other than 0 or 1 match neither branch, so nothing is toggled and nothing is

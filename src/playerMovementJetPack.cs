@@ -149,9 +149,7 @@ public class playerMovementJetPack : MonoBehaviour
         {
             animator.SetBool("End", true);
             MoveSpeed = 0;
-            // Zeroing jumpHeight has no effect on thrust, since the thrust uses rocketHeight;
-            // input still plays the jump sound and can change vertical speed.
-            jumpHeight = 0;
+            rocketHeight = 0;
             GameWonPanel.SetActive(true);
             noise1.enabled = false;
             noise2.enabled = false;
@@ -173,7 +171,7 @@ public class playerMovementJetPack : MonoBehaviour
             timesDied += 1;
             PlayerPrefs.SetInt("timesDied", timesDied);
             MoveSpeed = 0;
-            jumpHeight = 0;
+            rocketHeight = 0;
             endMenu.SetActive(true);
             FindObjectOfType<scoreManager>().ScoreCalc();
             noise1.enabled = false;
