@@ -292,7 +292,7 @@ namespace UnityEngine
     // The engine's own side: build settings, the loaded scene, messages, the frame loop and physics.
     public static class Engine
     {
-        public const float fixedDeltaTime = 0.02f;
+        const float fixedDeltaTime = 0.02f;
         public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<GameObject> doomed = new List<GameObject>();
