@@ -41,13 +41,13 @@ public class characterSelection : MonoBehaviour {
 	}
 	public void characterMenuActive1()
 	{
-		if (openSlider = true) {
+		if (openSlider == true) {
 			CharacterPanel.gameObject.SetActive (true);
-			openSlider = true;
-		}
-		if (openSlider = false) {
-			CharacterPanel.gameObject.SetActive (false);
 			openSlider = false;
+		}
+		else if (openSlider == false) {
+			CharacterPanel.gameObject.SetActive (false);
+			openSlider = true;
 		}
 	}
 	public void characterCheck()

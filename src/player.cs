@@ -102,10 +102,6 @@ public class player : MonoBehaviour
             noise1.Play();
             
         }
-        else
-        {
-            didJump = false;
-        }
     }
 
     //Fixed Update everytime theres physics
@@ -122,6 +118,8 @@ public class player : MonoBehaviour
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, jumpHeight);
         }
+        // A tap waits here for the next physics step, however many frames come before it.
+        didJump = false;
     }
 
     private void OnTriggerEnter2D(Collider2D deathTrigger)
@@ -154,8 +152,9 @@ public class player : MonoBehaviour
             noise1.enabled = false;
             noise2.enabled = false;
             animator.SetBool("CrashedAnim", true);
-            // Making the body kinematic freezes it in place after the crash.
+            // Making the body kinematic and stopping it freezes it in place after the crash.
             GetComponent<Rigidbody2D>().isKinematic = true;
+            GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
             timesDied += 1;
             PlayerPrefs.SetInt("timesDied", timesDied);
             MoveSpeed = 0;

@@ -104,10 +104,6 @@ public class playerMovementJetPack : MonoBehaviour
             didJump = true;
             noise1.Play();
         }
-        else
-        {
-            didJump = false;
-        }
 
         // The rocket animation plays whenever the ground check from the last physics step is
         // false.
@@ -132,6 +128,8 @@ public class playerMovementJetPack : MonoBehaviour
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, rocketHeight);
         }
+        // A tap waits here for the next physics step, however many frames come before it.
+        didJump = false;
     }
 
     private void OnTriggerEnter2D(Collider2D deathTrigger)
@@ -168,6 +166,7 @@ public class playerMovementJetPack : MonoBehaviour
         {
             animator.SetBool("CrashedAnim", true);
             GetComponent<Rigidbody2D>().isKinematic = true;
+            GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
             timesDied += 1;
             PlayerPrefs.SetInt("timesDied", timesDied);
             MoveSpeed = 0;

@@ -47,10 +47,9 @@ public class scoreManager : MonoBehaviour
             playerDistance = this.player.position.x;
             startDistance = StartPoint.position.x;
             endDistance = EndPoint.position.x;
-            // Divides by the end x, not by end minus start, so the result is a true percentage
-            // only when the start point sits at x = 0. For example, with the start at 0, the end
-            // at 200 and the player at 150, the score is 75%.
-            distancePercent = ((playerDistance - startDistance) / (endDistance)) * 100;
+            // Divides by the level's length, end minus start. For example, with the start at 0, the
+            // end at 200 and the player at 150, the score is 75%.
+            distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
             // Multiplying and dividing by 1 has no effect, so this simply rounds to the nearest
@@ -90,7 +89,7 @@ public class scoreManager : MonoBehaviour
             playerDistance = this.player.position.x;
             startDistance = StartPoint.position.x;
             endDistance = EndPoint.position.x;
-            distancePercent = ((playerDistance - startDistance) / (endDistance)) * 100;
+            distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
             score1 = Mathf.Round(score1 * 1f) / 1f;
@@ -125,7 +124,7 @@ public class scoreManager : MonoBehaviour
             playerDistance = this.player.position.x;
             startDistance = StartPoint.position.x;
             endDistance = EndPoint.position.x;
-            distancePercent = ((playerDistance - startDistance) / (endDistance)) * 100;
+            distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
             score1 = Mathf.Round(score1 * 1f) / 1f;
@@ -160,7 +159,7 @@ public class scoreManager : MonoBehaviour
             playerDistance = this.player.position.x;
             startDistance = StartPoint.position.x;
             endDistance = EndPoint.position.x;
-            distancePercent = ((playerDistance - startDistance) / (endDistance)) * 100;
+            distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
             score1 = Mathf.Round(score1 * 1f) / 1f;

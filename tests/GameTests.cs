@@ -104,6 +104,7 @@ public class GameTests
         Assert.Equal(3, PlayerPrefs.GetInt("PlayerSet"));
         Assert.Contains("Selector1 image on", Play("click Character1", "show"));
         Assert.Equal(1, PlayerPrefs.GetInt("PlayerSet"));
+        Assert.DoesNotContain("Character1", Play("click Characters", "show"));
     }
 
     [Fact]
@@ -170,7 +171,9 @@ public class GameTests
         Game.Start();
         Assert.Contains("Rocket=True", Play("click Level5", "tap", "run 10", "show"));
         Assert.Contains("Spaceship triggers [Fly]", Play("run 150", "show"));
-        Assert.Contains("CrashedAnim=True", Play(crash, "tap", "run 1", "show"));
+        Assert.Contains("CrashedAnim=True", Play("run 25", "tap", "run 60", "show"));
+        Assert.Equal(0, Height());
+        Play("tap", "run 1");
         Assert.Equal(0, Height());
     }
 
@@ -195,6 +198,10 @@ public class GameTests
         Assert.Contains("Score text \"100%\"\nHighScoreText text \"Highest Score: 100%\"", end);
         Assert.Contains("Restart image on pressable\nLevelMenu image on pressable", end);
         Assert.Equal(100, PlayerPrefs.GetInt("HighScore"));
+        Play("click Restart");
+        scoreManager score = UnityEngine.Object.FindObjectOfType<scoreManager>();
+        score.StartPoint.position = score.player.position = new Vector3(25, 0.5f);
+        Assert.Contains("Score text \"100%\"", Play("run 300", "show"));
     }
 
     [Fact]
@@ -207,6 +214,8 @@ public class GameTests
         Assert.Contains("Score text \"39%\"", end);
         Assert.Contains("Restart image on pressable\nHome image on pressable", end);
         Assert.Equal(1, PlayerPrefs.GetInt("timesDied"));
+        Play("click Restart", "run 185", "tap", "run 60");
+        Assert.Equal(0, Height());
     }
 
     [Fact]
