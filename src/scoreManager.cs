@@ -52,9 +52,8 @@ public class scoreManager : MonoBehaviour
             distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
-            // Multiplying and dividing by 1 has no effect, so this simply rounds to the nearest
-            // whole number; FloorToInt then just converts it to an int.
-            score1 = Mathf.Round(score1 * 1f) / 1f;
+            // Rounds to the nearest whole number; FloorToInt then just converts it to an int.
+            score1 = Mathf.Round(score1);
 
             score = Mathf.FloorToInt(score1);
             // This cap keeps an overshoot past the end at 100, which is the value levelUnlock
@@ -66,7 +65,7 @@ public class scoreManager : MonoBehaviour
             }
 
 
-            text.text = string.Empty + score + "%";
+            text.text = score + "%";
             //score code over heres the highscore
 
             if (HighScore < score)
@@ -92,7 +91,7 @@ public class scoreManager : MonoBehaviour
             distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
-            score1 = Mathf.Round(score1 * 1f) / 1f;
+            score1 = Mathf.Round(score1);
 
             score = Mathf.FloorToInt(score1);
             if (score > 100)
@@ -101,7 +100,7 @@ public class scoreManager : MonoBehaviour
             }
 
 
-            text.text = string.Empty + score + "%";
+            text.text = score + "%";
             //score code over heres the highscore
 
             if (L2HighScore < score)
@@ -127,7 +126,7 @@ public class scoreManager : MonoBehaviour
             distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
-            score1 = Mathf.Round(score1 * 1f) / 1f;
+            score1 = Mathf.Round(score1);
 
             score = Mathf.FloorToInt(score1);
             if (score > 100)
@@ -136,7 +135,7 @@ public class scoreManager : MonoBehaviour
             }
 
 
-            text.text = string.Empty + score + "%";
+            text.text = score + "%";
             //score code over heres the highscore
 
             if (L3HighScore < score)
@@ -162,7 +161,7 @@ public class scoreManager : MonoBehaviour
             distancePercent = ((playerDistance - startDistance) / (endDistance - startDistance)) * 100;
 
             score1 = distancePercent;
-            score1 = Mathf.Round(score1 * 1f) / 1f;
+            score1 = Mathf.Round(score1);
 
             score = Mathf.FloorToInt(score1);
             if (score > 100)
@@ -170,7 +169,7 @@ public class scoreManager : MonoBehaviour
                 score = 100;
             }
 
-            text.text = string.Empty + score + "%";
+            text.text = score + "%";
             //score code over heres the highscore
 
             if (L4HighScore < score)
