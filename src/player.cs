@@ -114,7 +114,7 @@ public class player : MonoBehaviour
         // MoveSpeed to 0 stops the run.
         GetComponent<Rigidbody2D>().velocity = new Vector2(MoveSpeed, GetComponent<Rigidbody2D>().velocity.y);
         //basic jump
-        if (didJump && isGrounded || didJump && isGrounded)
+        if (didJump && isGrounded)
         {
             GetComponent<Rigidbody2D>().velocity = new Vector2(GetComponent<Rigidbody2D>().velocity.x, jumpHeight);
         }
