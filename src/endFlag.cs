@@ -8,7 +8,7 @@ public class endFlag : MonoBehaviour
     {
         animator = GetComponent<Animator>();
     }
-    void OnTriggerEnter2D(Collider2D deathTrigger)
+    void OnTriggerEnter2D(Collider2D other)
     {
      
             // Fires on any collider entering; "EndFlag" must match the Animator parameter.

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class hitMoney : MonoBehaviour
 {
-    void OnTriggerEnter2D(Collider2D deathTrigger)
+    void OnTriggerEnter2D(Collider2D other)
     {
 
         // The coin is removed 0.1 s after any collider enters it.

@@ -122,9 +122,9 @@ public class player : MonoBehaviour
         didJump = false;
     }
 
-    private void OnTriggerEnter2D(Collider2D deathTrigger)
+    private void OnTriggerEnter2D(Collider2D other)
     {
-        if (deathTrigger.gameObject.tag == "Money")
+        if (other.gameObject.tag == "Money")
         {
             FindObjectOfType<coinManager>().addCoins();
             // The coin sound plays only when SoundControl is 0, meaning sound is on.
@@ -134,7 +134,7 @@ public class player : MonoBehaviour
             }
         }
         else
-        if (deathTrigger.gameObject.tag == "End")
+        if (other.gameObject.tag == "End")
         {
             animator.SetBool("End", true);
             MoveSpeed = 0;
@@ -147,7 +147,7 @@ public class player : MonoBehaviour
 
         }
         else
-        if (deathTrigger.gameObject.tag == "Obstacle")
+        if (other.gameObject.tag == "Obstacle")
         {
             noise1.enabled = false;
             noise2.enabled = false;

@@ -132,9 +132,9 @@ public class playerMovementJetPack : MonoBehaviour
         didJump = false;
     }
 
-    private void OnTriggerEnter2D(Collider2D deathTrigger)
+    private void OnTriggerEnter2D(Collider2D other)
     {
-        if (deathTrigger.gameObject.tag == "Money")
+        if (other.gameObject.tag == "Money")
         {
             FindObjectOfType<coinManager>().addCoins();
             if (SoundControl == 0)
@@ -143,7 +143,7 @@ public class playerMovementJetPack : MonoBehaviour
             }
         }
         else
-        if (deathTrigger.gameObject.tag == "End")
+        if (other.gameObject.tag == "End")
         {
             animator.SetBool("End", true);
             MoveSpeed = 0;
@@ -155,14 +155,14 @@ public class playerMovementJetPack : MonoBehaviour
             FindObjectOfType<scoreManager>().ScoreCalc();
         }
         else
-        if (deathTrigger.gameObject.tag == "spaceshipTrigger")
+        if (other.gameObject.tag == "spaceshipTrigger")
         {
             // This needs a spaceships component in the scene; FindObjectOfType returns the first
             // one it finds.
             FindObjectOfType<spaceships>().Fly();
         }
         else
-        if (deathTrigger.gameObject.tag == "Obstacle")
+        if (other.gameObject.tag == "Obstacle")
         {
             animator.SetBool("CrashedAnim", true);
             GetComponent<Rigidbody2D>().isKinematic = true;
