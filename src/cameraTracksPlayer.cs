@@ -10,14 +10,14 @@ public class cameraTracksPlayer : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        offsetX = (1.8f);
+        offsetX = 1.8f;
     }
     // Update is called once per frame
     void Update()
     {
         Vector3 temp = transform.position;
         // Only x follows the player, kept 1.8 units to its right; y and z stay fixed.
-        temp.x = player.position.x + (offsetX);
+        temp.x = player.position.x + offsetX;
         transform.position = temp;
     }
 }
