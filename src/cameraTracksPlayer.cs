@@ -15,9 +15,9 @@ public class cameraTracksPlayer : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 temp = transform.position;
+        Vector3 position = transform.position;
         // Only x follows the player, kept 1.8 units to its right; y and z stay fixed.
-        temp.x = player.position.x + offsetX;
-        transform.position = temp;
+        position.x = player.position.x + offsetX;
+        transform.position = position;
     }
 }
