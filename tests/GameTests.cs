@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the example's scenes with its commands from an empty save, one test a job of
-/// ../shared/GAME.md, then the rules that the jobs rest on.
+/// Plays the example's scenes with its commands from an empty save, one test for each part of
+/// the game, then the rules that the parts rest on.
 /// </summary>
 public class GameTests
 {
